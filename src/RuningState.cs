@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty state; every action is a no-op.
+/// </summary>
+public class RuningState : StatesManager {
+
+	public override void Idle ()
+	{
+	}
+
+	public override void Walk ()
+	{
+	}
+
+	public override void Run ()
+	{
+	}
+
+	public override void Attack ()
+	{
+	}
+}
