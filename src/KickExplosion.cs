@@ -26,7 +26,7 @@ public class KickExplosion : MonoBehaviour
         // Only a kicked body striking a Building turns on the parent's Destroyer.
         if (other.gameObject.tag == "Building" && IsKicked)
         {
-            gameObject.GetComponentInParent<Destroyer>().enabled = true;
+            gameObject.GetComponentInParent<EffectDestroyer>().enabled = true;
         }
 
 

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class LevelPropertiesManager : MonoBehaviour {
 
+	public GameObject enemyPrefab;
+	public float enemySpacing = 4f;
 
 
 	// Use this for initialization
@@ -17,6 +19,20 @@ public class LevelPropertiesManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+	}
+
+	/// <summary>
+	/// Puts the task's enemies in a row from its spawn point, apart from one another; the first is the
+	/// task's target.
+	/// </summary>
+	public void SpawnTaskEnemies(Transform spawnPoint, int totalEnemies)
+	{
+		for (int i = 0; i < totalEnemies; i++)
+		{
+			GameObject enemy = Instantiate(enemyPrefab, spawnPoint.position + spawnPoint.right * enemySpacing * i, spawnPoint.rotation) as GameObject;
+			if (i == 0)
+				enemy.name = "Danger Enemy";
+		}
 	}
 
 

@@ -58,9 +58,8 @@ public class PlayerCtrl : MonoBehaviour {
         if(!isDead)
             totalHealth -= dmg;
  
-        // Death starts only when health drops below zero; a hit that leaves exactly 0 keeps the
-        // player alive.
-        if (totalHealth < 0)
+        // Death starts when no health is left.
+        if (totalHealth <= 0)
         {
             totalHealth = 0;
             isDead = true;
@@ -86,9 +85,8 @@ public class PlayerCtrl : MonoBehaviour {
         HitDirection temp = HitDirection.None;
         
         RaycastHit hit;
-        // The second Ray argument is a direction, so targetPosition is read as a direction here,
-        // not as a point.
-        Ray ray = new Ray(transform.position, targetPosition);
+        // Cast from the hero toward the target point.
+        Ray ray = new Ray(transform.position, targetPosition - transform.position);
         Debug.DrawRay(ray.origin, ray.direction, Color.white);
         if(Physics.Raycast(ray,out hit,3f))
         {

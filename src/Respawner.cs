@@ -17,8 +17,8 @@ public class Respawner : MonoBehaviour
         //get spawnpoints 
         GameObject[] spawnPoints = GameObject.FindGameObjectsWithTag("Respawn");
         target.SetActive(false);
-        // With only one spawn point the target stays where it is.
-        if (spawnPoints.Length > 1)
+        // Any spawn point there is serves.
+        if (spawnPoints.Length > 0)
         {
             target.transform.position = spawnPoints[Random.Range(0, spawnPoints.Length)].transform.position;
         }

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum EnemyState {Idle, Walk, Run, Attack};
+
 /// <summary>
 /// Base for enemy states; each subclass must define all four actions.
 /// </summary>

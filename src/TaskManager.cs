@@ -64,7 +64,7 @@ public class TaskManager : MonoBehaviour {
 
     private void LoadTask(Transform targetPos, int tEnemies)
     {
-        gameObject.GetComponent<LevelProperties>().SpawnTaskEnemies(targetPos, tEnemies);
+        gameObject.GetComponent<LevelPropertiesManager>().SpawnTaskEnemies(targetPos, tEnemies);
     }
     
     public void TaskCompleted()

@@ -22,11 +22,12 @@ public class TrafficManager : MonoBehaviour {
         private void CarGenerate()
         {
             counter++;
-            // The car for this call is still spawned after cancelling, so NoOfCars + 1 cars appear
-            // in total.
+            // Past NoOfCars the repeat is cancelled and no car is spawned, so NoOfCars cars appear in
+            // total.
             if (counter > NoOfCars)
             {
                 CancelInvoke("CarGenerate");
+                return;
             }
             GameObject obj = Instantiate(cars[Random.Range(0, cars.Length)], instancePoint.position, instancePoint.rotation) as GameObject;
             obj.AddComponent<hoMove>();
