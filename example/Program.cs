@@ -22,9 +22,9 @@ public static class Program {
             {
                 Command(words);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            catch (Exception e)
             {
-                Console.WriteLine("Can't read: " + line + " (" + e.Message + ")");
+                Console.WriteLine("Can't do: " + line.Trim() + " (" + e.Message + ")");
             }
         }
     }
