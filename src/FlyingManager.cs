@@ -81,9 +81,6 @@ public class FlyingManager : MonoBehaviour {
             playerCurrentState = State.Normal;
             PlayerInputCtrl.isClimbing = false;
             playerAnimator.SetBool("isClimbing", false);
-            // State is set back to EndClimb here, so this branch runs every frame until Wait sets
-            // Normal after one second.
-            playerCurrentState = State.EndClimb;
             navMeshAgent.enabled = true;
 
                 playerController.enabled = true;
@@ -97,7 +94,9 @@ public class FlyingManager : MonoBehaviour {
     IEnumerator Wait()
     {
         yield return new WaitForSeconds(1f);
-        FlyingManager.playerCurrentState = State.Normal;
+        // A state set since then (a new flight) is kept.
+        if (FlyingManager.playerCurrentState == State.EndClimb)
+            FlyingManager.playerCurrentState = State.Normal;
         StopCoroutine(Wait());
     }
 

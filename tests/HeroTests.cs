@@ -69,10 +69,17 @@ public class HeroTests : GameTest
     {
         PlayerCtrl player = SwingToWall();
         Input.SetAxis("Vertical", -1);
-        Level.Play(6f);
+        for (int i = 0; i < 300 && FlyingManager.playerCurrentState == State.Climbing; i++)
+            Level.Play(0.02f);
+        Level.Play(0.1f);
         Assert.Equal(State.Normal, FlyingManager.playerCurrentState);
         Assert.False(PlayerInputCtrl.isClimbing);
         Assert.False(player.myAnim.GetBool("isClimbing"));
+
+        // A rope thrown just after the climb ended flies on; the climb's end does not reset it.
+        Find<RopeRay>().ThrowRope();
+        Level.Play(1f);
+        Assert.Equal(State.Flying, FlyingManager.playerCurrentState);
     }
 
     [Fact]
