@@ -72,7 +72,7 @@ public class TaskManager : MonoBehaviour {
         CheckHeliFly();
         
         // Once the count reaches the task array length, progress wraps back to task 0.
-        if (PlayerPrefs.GetInt("CompletedTasks", 0) >= taskInfo.Length)
+        if (PlayerPrefs.GetInt("CompletedTasks", 0) + 1 >= taskInfo.Length)
         {
             PlayerPrefs.SetInt("CompletedTasks", 0);
             

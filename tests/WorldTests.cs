@@ -178,9 +178,16 @@ public class WorldTests : GameTest
         Assert.Equal(4, EnemiesOfTask(3).Length);
 
         EngineLoop.Clear();
-        Level.Mission();
+        tasks = Level.Mission();
         Level.Play(0.6f);
         Assert.Equal(4, EnemiesOfTask(3).Length);
+
+        // Completing the last task wraps back to task 0.
+        tasks.TaskCompleted();
+        tasks.TaskCompleted();
+        Assert.Equal(0, PlayerPrefs.GetInt("CompletedTasks"));
+        Level.Play(5.1f);
+        Assert.Equal(3, EnemiesOfTask(0).Length);
     }
 
     [Fact]
