@@ -39,24 +39,30 @@ public class CarAiManager : MonoBehaviour
 
 
 
-	RaycastHit hit, hit2;
-		// Rays go right, left, then center, 30 units each; each later ray is cast only if the
-		// earlier ones hit nothing.
-		if (Physics.Raycast (rightPoint.position, rightPoint.forward, out hit2, 30)) {
+	RaycastHit hit, hit2, hit3;
+		// Rays go right, left, then center, 30 units each; each is cast and checked on its own, so
+		// a ray that meets a player pauses the car whatever the others meet.
+		bool rightHit = Physics.Raycast (rightPoint.position, rightPoint.forward, out hit2, 30);
+		bool leftHit = Physics.Raycast (leftPoint.position, leftPoint.forward, out hit, 30);
+		bool centerHit = Physics.Raycast (centerPoint.position, centerPoint.forward, out hit3, 30);
+		if (rightHit) {
 				// A hit on anything not named as a player neither pauses nor resumes, so the tween
 				// keeps its current state.
 				if (hit2.collider.name == "FighterPlayer" || hit2.collider.name == "VehiclePlayer") {
 					hoMoveManager.Pause();
 				}
-		} else if (Physics.Raycast (leftPoint.position, leftPoint.forward, out hit, 30)) {
+		}
+		if (leftHit) {
 				if (hit.collider.name == "FighterPlayer" || hit.collider.name == "VehiclePlayer") {
 					hoMoveManager.Pause();
 				}
-		} else if (Physics.Raycast (centerPoint.position, centerPoint.forward, out hit2, 30)) {
-				if (hit2.collider.name == "FighterPlayer" || hit2.collider.name == "VehiclePlayer") {
+		}
+		if (centerHit) {
+				if (hit3.collider.name == "FighterPlayer" || hit3.collider.name == "VehiclePlayer") {
 					hoMoveManager.Pause();
 				}
-		} else {
+		}
+		if (!rightHit && !leftHit && !centerHit) {
 				// Resume runs only when all three rays miss.
 				hoMoveManager.Resume();
 		}

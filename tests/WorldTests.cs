@@ -47,6 +47,9 @@ public class WorldTests : GameTest
         Level.Traffic();
         Transform car = GameObject.Find("AI Car").transform;
         Level.Play(1f);
+        // A post that only the right ray meets does not hide the player ahead from the others.
+        GameObject post = Level.Obj("Post", -39.2f, 0, car.position.z + 5);
+        Level.Box(post, new Vector3(0.2f, 1, 0.2f), new Vector3(0, 0.5f, 0));
         GameObject player = Level.Obj("FighterPlayer", -40, 0, car.position.z + 10);
         Level.Sphere(player, 0.5f).center = new Vector3(0, 0.5f, 0);
         Level.Play(0.1f);
@@ -54,6 +57,7 @@ public class WorldTests : GameTest
         Level.Play(1f);
         Assert.Equal(stopped, car.position);
         player.SetActive(false);
+        post.SetActive(false);
         Level.Play(1f);
         Assert.True(car.position.z > stopped.z + 3);
     }
