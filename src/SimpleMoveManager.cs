@@ -24,7 +24,7 @@ public class SimpleMoveManager : MonoBehaviour {
     private void OnStartInit()
     {
         SetAnimation();
-        StartCoroutine(CheckForNextPoint());
+        StartCoroutine("CheckForNextPoint");
     }
 
     // Use this for initialization
@@ -78,7 +78,7 @@ public class SimpleMoveManager : MonoBehaviour {
             StartCoroutine(WaitToSet());
 		}
         StopCoroutine(CheckForNextPoint());
-        StartCoroutine(CheckForNextPoint());
+        StartCoroutine("CheckForNextPoint");
 	}
 
     private IEnumerator WaitToSet()
@@ -90,7 +90,8 @@ public class SimpleMoveManager : MonoBehaviour {
 
     void OnDisable()
     {
-        StopCoroutine(CheckForNextPoint());
+        // Started by name, so the running loops are stopped by name.
+        StopCoroutine("CheckForNextPoint");
     }
 
 	void SetAnimation(){
