@@ -13,6 +13,7 @@ public class KickExplosion : MonoBehaviour
     [SerializeField]
     private GameObject deadExplosion;
     private bool IsFirstTime;
+    private bool IsDying;
     private UIManager uiManager;
 
     void Start()
@@ -35,8 +36,10 @@ public class KickExplosion : MonoBehaviour
         {
             return;
         }
-        if (other.gameObject.tag == "Enemy" || (other.gameObject.tag == "VehiclePlayer" && other.gameObject.GetComponent<RCCCarControllerV2>()))
+        // Only the first qualifying hit starts the death: one explosion, one removal.
+        if (!IsDying && (other.gameObject.tag == "Enemy" || (other.gameObject.tag == "VehiclePlayer" && other.gameObject.GetComponent<RCCCarControllerV2>())))
         {
+            IsDying = true;
             gameObject.GetComponentInParent<UnityEngine.NavMeshAgent>().enabled = false;
             gameObject.GetComponent<Gangster>().enabled = false;
             gameObject.GetComponent<Animator>().SetTrigger("Death");
