@@ -85,8 +85,8 @@ public class ClimbIKManager : MonoBehaviour {
 	void Start () {
 		
 		#region for test
-		lObj = Instantiate(leftObj,new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
-		rObj = Instantiate(rightObj,new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+		lObj = Instantiate(leftObj,new Vector3(0f,0f,0f),Quaternion.identity);
+		rObj = Instantiate(rightObj,new Vector3(0f,0f,0f),Quaternion.identity);
 		#endregion
 
 		lhBone = anim.GetBoneTransform(HumanBodyBones.LeftHand);

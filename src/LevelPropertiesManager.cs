@@ -29,7 +29,7 @@ public class LevelPropertiesManager : MonoBehaviour {
 	{
 		for (int i = 0; i < totalEnemies; i++)
 		{
-			GameObject enemy = Instantiate(enemyPrefab, spawnPoint.position + spawnPoint.right * enemySpacing * i, spawnPoint.rotation) as GameObject;
+			GameObject enemy = Instantiate(enemyPrefab, spawnPoint.position + spawnPoint.right * enemySpacing * i, spawnPoint.rotation);
 			if (i == 0)
 				enemy.name = "Danger Enemy";
 		}

@@ -138,16 +138,16 @@ public class PlayerCtrl : MonoBehaviour {
         switch (_directionHit)
         {
             case HitDirection.Left:
-                transform.rotation =  (Quaternion.Euler(0, 90, 0));
+                transform.rotation =  Quaternion.Euler(0, 90, 0);
                 break;
             case HitDirection.Right:
-                transform.rotation =  (Quaternion.Euler(0, -90, 0));
+                transform.rotation =  Quaternion.Euler(0, -90, 0);
                 break;
             case HitDirection.Forward:
-                transform.rotation = (Quaternion.Euler(0, 180, 0));
+                transform.rotation = Quaternion.Euler(0, 180, 0);
                 break;
             case HitDirection.Back:
-                transform.rotation =  (Quaternion.Euler(0, 0, 0));
+                transform.rotation =  Quaternion.Euler(0, 0, 0);
                 break;
         }
     }
@@ -461,7 +461,7 @@ public class PlayerCtrl : MonoBehaviour {
         {
             if (myAnim.GetFloat("CombatType") != 0)
             {
-                myAnim.SetFloat("CombatType", (0));
+                myAnim.SetFloat("CombatType", 0);
                 myAnim.ResetTrigger("Evading");
             }
 
@@ -669,7 +669,7 @@ public class PlayerCtrl : MonoBehaviour {
 
         // Anything above y = 6 counts as a rooftop jump, which also lowers the joystick gravity
         // from 9.2 to 6.
-        IsJumpFromRoof = this.transform.position.y > 6 ? true : false;
+        IsJumpFromRoof = this.transform.position.y > 6;
         Debug.Log("IS JumpUp call : " + IsJumpFromRoof );
         etc.axis.gravity = IsJumpFromRoof ? 6 : 9.2f;
         etcButton = etc;

@@ -29,7 +29,7 @@ public class TrafficManager : MonoBehaviour {
                 CancelInvoke("CarGenerate");
                 return;
             }
-            GameObject obj = Instantiate(cars[Random.Range(0, cars.Length)], instancePoint.position, instancePoint.rotation) as GameObject;
+            GameObject obj = Instantiate(cars[Random.Range(0, cars.Length)], instancePoint.position, instancePoint.rotation);
             obj.AddComponent<hoMove>();
             obj.GetComponent<hoMove>().pathContainer = pathManager;
         }
