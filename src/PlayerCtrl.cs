@@ -82,7 +82,7 @@ public class PlayerCtrl : MonoBehaviour {
 
     void ReturnDirection()
     {
-        HitDirection temp = HitDirection.None;
+        HitDirection direction = HitDirection.None;
         
         RaycastHit hit;
         // Cast from the hero toward the target point.
@@ -97,36 +97,36 @@ public class PlayerCtrl : MonoBehaviour {
             normal = hit.transform.TransformDirection(normal);
             if (normal == hit.transform.up)
             {
-                temp = HitDirection.Top;
+                direction = HitDirection.Top;
                 Debug.Log("Hit Values : Top ");
             }
             if (normal == -hit.transform.up)
             {
-                temp = HitDirection.Bottom;
+                direction = HitDirection.Bottom;
                 Debug.Log("Hit Values : Bottom ");
             }
             if (normal == hit.transform.right)
             {
-                temp = HitDirection.Right;
+                direction = HitDirection.Right;
                 Debug.Log("Hit Values : Right ");
             }
             if (normal == -hit.transform.right)
             {
-                temp = HitDirection.Left;
+                direction = HitDirection.Left;
                 Debug.Log("Hit Values : Left ");
             }
             if (normal == hit.transform.forward)
             {
-                temp = HitDirection.Forward;
+                direction = HitDirection.Forward;
                 Debug.Log("Hit Values : Forward ");
             }
             if (normal == -hit.transform.forward)
             {
-                temp = HitDirection.Back;
+                direction = HitDirection.Back;
                 Debug.Log("Hit Values : Back ");
             }
-            Debug.Log("Hit Direction : " + temp);
-            SetPlayerDirection(temp);
+            Debug.Log("Hit Direction : " + direction);
+            SetPlayerDirection(direction);
         } 
     }
     /// <summary>
