@@ -437,8 +437,7 @@ public class PlayerCtrl : MonoBehaviour {
             myAnim.Rebind();
             myAnim.SetTrigger("Death");
         }
-        UIManager _UIManager = FindObjectOfType<UIManager>();
-        _UIManager.GameOver();
+        FindObjectOfType<UIManager>().GameOver();
         Destroy(this.gameObject, 2f);
     }
 
