@@ -29,8 +29,8 @@ public class TrafficManager : MonoBehaviour {
                 CancelInvoke("CarGenerate");
                 return;
             }
-            GameObject obj = Instantiate(cars[Random.Range(0, cars.Length)], instancePoint.position, instancePoint.rotation);
-            obj.AddComponent<hoMove>();
-            obj.GetComponent<hoMove>().pathContainer = pathManager;
+            GameObject car = Instantiate(cars[Random.Range(0, cars.Length)], instancePoint.position, instancePoint.rotation);
+            car.AddComponent<hoMove>();
+            car.GetComponent<hoMove>().pathContainer = pathManager;
         }
 }
